@@ -38,7 +38,7 @@ public class LoadGame : MenuBaseScreen
 
         var currLevelName = string.Empty;
 
-        if (FTUE.Instance.CurrentStageFTUE == FTUE.FTUE_Stage.RACE_GARAGE)
+        if (FTUE.Instance.CurrentStageFTUE == eFTUE_STAGE.RACE_GARAGE)
         {
             LoadTutorialFight();
         }

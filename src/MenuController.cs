@@ -1375,7 +1375,7 @@ public class MenuController : MenuBaseScreen
         {
             // The int overload leaves out the upper bound, so the text id ends in 1 or 2.
             string npc_txt_id = "npc_upgrade_advice" + UnityEngine.Random.Range(1, 3).ToString();
-            NPCManager.ShowPlayerSupportCharacter(GetTextByTextID("npc_support_name"), GetTextByTextID(npc_txt_id), InfoBubble.eCallOfAction.Upgrade, null);
+            NPCManager.ShowPlayerSupportCharacter(GetTextById("npc_support_name"), GetTextById(npc_txt_id), InfoBubble.eCallOfAction.Upgrade, null);
 
             CustomPlayerPref.SetString("UpgradeOrResearchBuySuggestion", DateTime.Now.Ticks.ToString());
         }           

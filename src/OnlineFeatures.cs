@@ -1,0 +1,9 @@
+/// <summary>
+/// Features switched on or off from online; these are the values used until a switch arrives.
+/// </summary>
+public class OnlineFeatures
+{
+	public bool IsAutoAdEnabledOnEvanNode = true;
+	public bool IsAutoAdEnabledOnOddNode = true;
+	public bool IsRateUsDisableAndroid = false;
+}

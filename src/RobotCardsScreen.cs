@@ -1,0 +1,6 @@
+/// <summary>
+/// A main menu screen; its own content is not part of these scripts.
+/// </summary>
+public class RobotCardsScreen : MenuScreen
+{
+}

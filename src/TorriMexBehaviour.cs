@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The project's base for its scripts.
+/// </summary>
+public class TorriMexBehaviour : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for the engine's Light.
+namespace UnityEngine
+{
+	public class Light : Behaviour
+	{
+	}
+}

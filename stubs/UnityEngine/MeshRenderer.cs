@@ -1,0 +1,8 @@
+// Stand-in for the engine's MeshRenderer.
+namespace UnityEngine
+{
+	public class MeshRenderer : Renderer
+	{
+		public bool useLightProbes;
+	}
+}
