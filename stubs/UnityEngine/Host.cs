@@ -348,7 +348,7 @@ namespace UnityEngine
 		{
 			component.m_destroyed = true;
 			MonoBehaviour behaviour = component as MonoBehaviour;
-			if (behaviour == null)
+			if (ReferenceEquals(behaviour, null))
 				return;
 			s_behaviours.Remove(behaviour);
 			s_invokes.RemoveAll(call => ReferenceEquals(call.owner, behaviour));
