@@ -28,7 +28,7 @@ namespace UnityEngine
 				if (Host.s_frame <= m_frame)
 					return false;
 				if (m_wait is WaitForSeconds)
-					return Host.s_time >= m_resumeAt;
+					return Host.s_time + Host.TimeTolerance >= m_resumeAt;
 				if (m_wait is AsyncOperation)
 					return ((AsyncOperation)m_wait).isDone;
 				if (m_wait is WWW)

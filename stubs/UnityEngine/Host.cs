@@ -15,6 +15,9 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 1f / 30f;
 
+		/// <summary>How much earlier than due a wait may end, for the rounding of the summed frame times.</summary>
+		internal const float TimeTolerance = 0.0001f;
+
 		internal static readonly List<GameObject> s_roots = new List<GameObject>();
 		private static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
 		private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
@@ -116,7 +119,7 @@ namespace UnityEngine
 					Step(coroutine);
 			s_coroutines.RemoveAll(c => c.m_done);
 			foreach (var call in s_invokes.ToArray())
-				if (call.due <= s_time && s_invokes.Remove(call))
+				if (call.due <= s_time + TimeTolerance && s_invokes.Remove(call))
 					Send(call.owner, call.method, null);
 			foreach (Object destroyed in s_destroyQueue.ToArray())
 				DestroyNow(destroyed);
