@@ -13,10 +13,7 @@ public class ArenaTests : Play
 	private static void EnterFight(eFightCategory category)
 	{
 		Globals.FightCategory = category;
-		Globals.PlayerSquad.Clear();
-		Globals.OpponentSquad.Clear();
-		Globals.PlayerSquad.Add(new RobotInfo("stag", 9000, 560, 1050, 6, 100));
-		Globals.OpponentSquad.Add(new RobotInfo("bolt", 6500, 450, 900, 5, 110));
+		Squads("stag", "bolt");
 		Load("special_event_arena_ld");
 		Run(0.1f);
 		Pause.ShowScreen();

@@ -11,10 +11,7 @@ public class EventResultTests : Play
 	{
 		Globals.FightCategory = eFightCategory.EVENT_FIGHT;
 		Globals.FightResult = result;
-		Globals.PlayerSquad.Clear();
-		Globals.OpponentSquad.Clear();
-		Globals.PlayerSquad.Add(new RobotInfo("coyote_se", 7000, 470, 890, 5, 100));
-		Globals.OpponentSquad.Add(new RobotInfo("cleaver_se", 7000, 470, 890, 5, 100));
+		Squads("coyote_se", "cleaver_se");
 		Load("LoadGame");
 		Run(0.1f);
 	}

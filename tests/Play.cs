@@ -26,6 +26,15 @@ public abstract class Play
 		get { return Host.Find("Menu/MenuController").GetComponent<MenuController>(); }
 	}
 
+	/// <summary>The squads a fight is set up with: one robot a side.</summary>
+	protected static void Squads(string player, string opponent)
+	{
+		Globals.PlayerSquad.Clear();
+		Globals.OpponentSquad.Clear();
+		Globals.PlayerSquad.Add(new RobotInfo(player, 7000, 470, 890, 5, 100));
+		Globals.OpponentSquad.Add(new RobotInfo(opponent, 6500, 450, 900, 5, 110));
+	}
+
 	/// <summary>Starts the game from its first scene and lets it reach the menu.</summary>
 	protected static void StartGame()
 	{
