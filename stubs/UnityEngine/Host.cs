@@ -23,6 +23,7 @@ namespace UnityEngine
 		private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		private static readonly List<(MonoBehaviour owner, string method, float due)> s_invokes = new List<(MonoBehaviour, string, float)>();
 		private static readonly List<Object> s_destroyQueue = new List<Object>();
+		private static readonly Dictionary<(Assembly, string), Type> s_types = new Dictionary<(Assembly, string), Type>();
 		private static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static readonly HashSet<KeyCode> s_keysDown = new HashSet<KeyCode>();
 		internal static int s_touchCount;
@@ -177,10 +178,13 @@ namespace UnityEngine
 
 		internal static Type FindType(string name)
 		{
+			Type found;
+			if (s_types.TryGetValue((s_scripts, name), out found))
+				return found;
 			foreach (Assembly assembly in new[] { s_scripts, typeof(Host).Assembly })
 				foreach (Type type in assembly.GetTypes())
 					if (type.Name == name && typeof(Component).IsAssignableFrom(type))
-						return type;
+						return s_types[(s_scripts, name)] = type;
 			throw new InvalidOperationException("No component class named " + name);
 		}
 
