@@ -280,9 +280,8 @@ public class MenuController : MenuBaseScreen
 
                 if (Globals.FightResult != eFightResult.NONE)
                 {
-                    // ShowMenuScreen has no case for this name, so after it runs no main screen is
-                    // current.
-                    ShowMenuScreen("QuickFightResultScreen");
+                    // No quick fight result screen is part of the menu, so the map opens.
+                    ShowMenuScreen("MapScreen");
                 }
                 else
                 {
@@ -364,8 +363,8 @@ public class MenuController : MenuBaseScreen
 
                 if (Globals.FightResult != eFightResult.NONE)
                 {
-                    // ShowMenuScreen has no case for this name either, with the same outcome.
-                    ShowMenuScreen("PvPFightResultScreen");
+                    // No PvP result screen is part of the menu either, so the map opens.
+                    ShowMenuScreen("MapScreen");
                 }
                 else
                 {

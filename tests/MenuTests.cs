@@ -18,8 +18,8 @@ public class MenuTests : Play
 	[InlineData(eFightCategory.SPECIAL_EVENT_FIGHT, eFightResult.WIN, 0, "SpecialEventFightResultScreen")]
 	[InlineData(eFightCategory.RESTRICTION_FIGHT, eFightResult.LOSE, 0, "RestrictedFightResultScreen")]
 	[InlineData(eFightCategory.EVENT_FIGHT, eFightResult.NONE, 0, "MapScreen")]
-	[InlineData(eFightCategory.QUICK_FIGHT, eFightResult.WIN, 0, null)]
-	[InlineData(eFightCategory.PvP_FIGHT, eFightResult.LOSE, 0, null)]
+	[InlineData(eFightCategory.QUICK_FIGHT, eFightResult.WIN, 0, "MapScreen")]
+	[InlineData(eFightCategory.PvP_FIGHT, eFightResult.LOSE, 0, "MapScreen")]
 	public void AFightLeavesTheMenuOnItsScreen(eFightCategory category, eFightResult result, int stage, string screen)
 	{
 		if (stage != 0)
@@ -28,9 +28,8 @@ public class MenuTests : Play
 		Globals.FightResult = result;
 		StartGame();
 
-		Assert.Same(screen == null ? null : Screen(screen), Menu.CurrentScreen);
-		if (screen != null)
-			Assert.True(Find(screen).activeSelf);
+		Assert.Same(Screen(screen), Menu.CurrentScreen);
+		Assert.True(Find(screen).activeSelf);
 		Assert.False(Find("GarageScreen").activeSelf && screen != "GarageScreen");
 	}
 
@@ -209,4 +208,5 @@ public class MenuTests : Play
 		Menu.HideDrawerScreen();
 		Assert.False(Menu.IsAnyPopUpVisible);
 	}
+
 }
