@@ -163,21 +163,27 @@ public class PopupBase : MenuBaseScreen
 		if( immidiate )
 		{
 			m_fadeAlpha = 1.0f;
-			// Unlike the hide path there is no null check here, so an immediate show before Start
-			// has gathered the children would throw.
-			for( int i = 0 ; i < m_allSRNodes.Length ; i++ )
+			// A pending fade-out would otherwise fade the popup away again.
+			m_fadeOut = false;
+			// As in the hide path, children are set only once Start has gathered them.
+			if ( m_allSRNodes != null )
 			{
-				Color col = m_allSRNodes[ i ].Color;
-				col.a = m_fadeAlpha;
-				m_allSRNodes[ i ].SetColor( col );
+				for( int i = 0 ; i < m_allSRNodes.Length ; i++ )
+				{
+					Color col = m_allSRNodes[ i ].Color;
+					col.a = m_fadeAlpha;
+					m_allSRNodes[ i ].SetColor( col );
+				}
 			}
 
-		
-			for( int i = 0 ; i < m_allSTNodes.Length ; i++ )
+			if ( m_allSTNodes != null )
 			{
-				Color col = m_allSTNodes[ i ].Color;
-				col.a = m_fadeAlpha;
-				m_allSTNodes[ i ].SetColor( col );
+				for( int i = 0 ; i < m_allSTNodes.Length ; i++ )
+				{
+					Color col = m_allSTNodes[ i ].Color;
+					col.a = m_fadeAlpha;
+					m_allSTNodes[ i ].SetColor( col );
+				}
 			}
 		}
 		else

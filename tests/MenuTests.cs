@@ -209,4 +209,20 @@ public class MenuTests : Play
 		Assert.False(Menu.IsAnyPopUpVisible);
 	}
 
+	[Fact]
+	public void AnImmediateShowEndsAPendingFadeOutAndNeedsNoStart()
+	{
+		StartGame();
+		SettingsPopupScreen settings = Find<SettingsPopupScreen>("SettingsPopupScreen");
+		settings.ShowScreen();
+		Run(0.5f);
+		settings.HideScreen();
+		settings.ShowScreen(true);
+		Run(0.5f);
+		Assert.True(settings.gameObject.activeSelf);
+
+		Load("grade1_garage");
+		Find<SettingsPopupScreen>("SettingsPopupScreen").ShowScreen(true);
+		Assert.True(Find("SettingsPopupScreen").activeSelf);
+	}
 }
