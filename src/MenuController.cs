@@ -1367,10 +1367,9 @@ public class MenuController : MenuBaseScreen
             }
         }
 
-        // The cheapest gold price is taken only from Health, LightDamage and HeavyDamage here.
-        // coinsRequired stays 0 only when none of them can be upgraded, and then the gold check
-        // always passes.
-        if (callOfAction == InfoBubble.eCallOfAction.Upgrade && UserData.Instance.BalanceCurrency.Gold >= coinsRequired)
+        // The cheapest gold price is taken only from Health, LightDamage and HeavyDamage here, so
+        // no advice is given when none of them can be upgraded.
+        if (callOfAction == InfoBubble.eCallOfAction.Upgrade && cheapestUpgradeType != eUpgradeType.None && UserData.Instance.BalanceCurrency.Gold >= coinsRequired)
         {
             // The int overload leaves out the upper bound, so the text id ends in 1 or 2.
             string npc_txt_id = "npc_upgrade_advice" + UnityEngine.Random.Range(1, 3).ToString();
