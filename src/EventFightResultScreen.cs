@@ -720,7 +720,7 @@ public class EventFightResultScreen : MenuBaseScreen, IMenuScreen
 
 			if (Globals.CurrentFightCount % 2 == 0)
 			{
-				if (Globals.OnlineFeatures.IsAutoAdEnabledOnEvanNode)
+				if (Globals.OnlineFeatures.IsAutoAdEnabledOnEvenNode)
 				{
 					if (PlayerPrefs.GetInt("DisplayedStaticInterstitialAds", 0) < 2)
 					{

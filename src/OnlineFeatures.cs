@@ -3,7 +3,7 @@
 /// </summary>
 public class OnlineFeatures
 {
-	public bool IsAutoAdEnabledOnEvanNode = true;
+	public bool IsAutoAdEnabledOnEvenNode = true;
 	public bool IsAutoAdEnabledOnOddNode = true;
 	public bool IsRateUsDisableAndroid = false;
 }
