@@ -19,7 +19,7 @@ public class PauseScreen : PopupBase, IMenuScreen
 	
 	private NotificationManager m_notiMgr;
 	
-	private float tempTimeScale;
+	private float m_timeScaleBeforePause;
     //manager
     private UIManager UIMgr;
 
@@ -115,7 +115,7 @@ public class PauseScreen : PopupBase, IMenuScreen
     {
         base.ShowScreen(immidiate);
 		
-		tempTimeScale = Time.timeScale;
+		m_timeScaleBeforePause = Time.timeScale;
 		
 		Time.timeScale = 0;
 
@@ -131,8 +131,8 @@ public class PauseScreen : PopupBase, IMenuScreen
     {
         base.HideScreen(immidiate);
 		
-		if( tempTimeScale != 0 )
-			Time.timeScale = tempTimeScale;
+		if( m_timeScaleBeforePause != 0 )
+			Time.timeScale = m_timeScaleBeforePause;
 		else
 			Time.timeScale = 1;
 		
@@ -178,11 +178,9 @@ public class PauseScreen : PopupBase, IMenuScreen
 		
 		HideScreen();
 		
-		float min = 1.0f;
-		
 		m_notiMgr.FadeIn(false);
 		
-		Invoke ("RestartLevel", min);
+		Invoke ("RestartLevel", 1.0f);
 	}
 	
 	void HelpButtonDelegate(IUIObject obj) 
@@ -205,11 +203,9 @@ public class PauseScreen : PopupBase, IMenuScreen
 		ResetGameDataWhenExit();
 		
 		HideScreen();
-		float min;
-		min = 1.0f;
 		m_notiMgr.FadeIn(false);
 		
-		Invoke("LoadNextLevel", min);
+		Invoke("LoadNextLevel", 1.0f);
 	}
 	
 	void LoadNextLevel()
