@@ -104,12 +104,12 @@ public class EventFightResultScreen : MenuBaseScreen, IMenuScreen
 		m_earnGem = transform.Find("fightresult/panel_3/earn_gem").gameObject;
 
 		Transform robotInfo = GameObject.Find("3DRobotInfo").transform;
-		m_robotParent = robotInfo.Find("robot").transform;
-		m_oppRobotParent = robotInfo.Find("opponent_robot").transform;
+		m_robotParent = robotInfo.Find("robot");
+		m_oppRobotParent = robotInfo.Find("opponent_robot");
 
 		Transform robotCam = GameObject.Find("3DRobotCam").transform;
-		m_myRobotCamera = robotCam.Find("MyRobotCamera").transform;
-		m_opponentRobotCamera = robotCam.Find("OpponentCamera").transform;
+		m_myRobotCamera = robotCam.Find("MyRobotCamera");
+		m_opponentRobotCamera = robotCam.Find("OpponentCamera");
 
 		m_continueButton.SetValueChangedDelegate(ContinueButtonDelegate);
 		m_continue2Button.SetValueChangedDelegate(ContinueButtonDelegate);
@@ -599,7 +599,7 @@ public class EventFightResultScreen : MenuBaseScreen, IMenuScreen
                 robotPath += "_lo";
             }
 
-        Transform robotChild = (Transform)UnityEngine.Object.Instantiate((Transform)(CustomResources.Load(robotPath, typeof(Transform), PlayMotionAB.mainBundle)));
+        Transform robotChild = (Transform)UnityEngine.Object.Instantiate(CustomResources.Load(robotPath, typeof(Transform), PlayMotionAB.mainBundle));
 		// The layer is set on the whole hierarchy so that only the matching info camera renders
 		// this robot.
 		ChangeLayersRecursively(robotChild, "MyRobotInfo");
@@ -638,7 +638,7 @@ public class EventFightResultScreen : MenuBaseScreen, IMenuScreen
 		
 		robotAnimation.Play(clipName);
 		
-		MeshRenderer[] meshRenderers = (robotChild.GetComponentsInChildren<MeshRenderer>());
+		MeshRenderer[] meshRenderers = robotChild.GetComponentsInChildren<MeshRenderer>();
 		foreach(MeshRenderer r in meshRenderers)
 			r.useLightProbes = true;
 
@@ -657,7 +657,7 @@ public class EventFightResultScreen : MenuBaseScreen, IMenuScreen
 		{
             robotPath += "_lo";
 		}
-        Transform robotChild = (Transform)UnityEngine.Object.Instantiate((Transform)(CustomResources.Load(robotPath, typeof(Transform), PlayMotionAB.mainBundle)));
+        Transform robotChild = (Transform)UnityEngine.Object.Instantiate(CustomResources.Load(robotPath, typeof(Transform), PlayMotionAB.mainBundle));
 		
 		ChangeLayersRecursively(robotChild, "OpponentInfo");
 		robotChild.name = opponentName;
@@ -687,7 +687,7 @@ public class EventFightResultScreen : MenuBaseScreen, IMenuScreen
 		
 		robotAnimation.Play(clipName);
 		
-		MeshRenderer[] meshRenderers = (robotChild.GetComponentsInChildren<MeshRenderer>());
+		MeshRenderer[] meshRenderers = robotChild.GetComponentsInChildren<MeshRenderer>();
 		foreach(MeshRenderer r in meshRenderers)
 			r.useLightProbes = true;
 	}// End LoadOpponentRobot()

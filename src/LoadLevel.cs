@@ -23,11 +23,9 @@ public class LoadLevel :  MenuBaseScreen
 	{
 		base.Start();
 
-        AsyncOperation ao = Resources.UnloadUnusedAssets();
-
 		// The unload is awaited before GC.Collect so the freed assets can be collected before the
 		// next scene loads.
-		yield return ao;
+		yield return Resources.UnloadUnusedAssets();
 
         System.GC.Collect();
 

@@ -104,10 +104,10 @@ public class PlayerProfilePopupScreen : PopupBase, IMenuScreen
 
 		m_robotCardPrefab = Resources.Load("menu_prefabs/RobotFightCard") as GameObject;
 		m_MyRobotCollectionItem = Resources.Load("menu_prefabs/MyRobotCollectionItem") as GameObject;
-		m_GoPlayerProfile = transform.Find("profile/" + "playerprofile").gameObject;
-		m_GoRobotCollection = transform.Find("profile/" + "robotcollection").gameObject;
+		m_GoPlayerProfile = transform.Find("profile/playerprofile").gameObject;
+		m_GoRobotCollection = transform.Find("profile/robotcollection").gameObject;
 
-		m_player = transform.Find("profile/" + "playerprofile" + "/player").GetComponent<UIButton>();
+		m_player = transform.Find("profile/playerprofile/player").GetComponent<UIButton>();
 		m_playerImage_btn = transform.Find("profile/playerprofile/player/player_image").GetComponent<UIButton>();
 		m_PVPTrophies_val = transform.Find("profile/playerprofile/player/trophies").GetComponent<SpriteText>();
 		m_PlayerName = transform.Find("profile/playerprofile/player/player_name").GetComponent<SpriteText>();
@@ -283,7 +283,7 @@ public class PlayerProfilePopupScreen : PopupBase, IMenuScreen
 		
 		// The tapped card must have a child named "robotname" carrying a SpriteText; its text
 		// becomes the selected robot name.
-		string name = (obj.transform.Find("robotname").GetComponent<SpriteText>() as SpriteText).Text;
+		string name = obj.transform.Find("robotname").GetComponent<SpriteText>().Text;
 		
 		UserData.Instance.SelectedRobotName = name;
 		
@@ -294,12 +294,12 @@ public class PlayerProfilePopupScreen : PopupBase, IMenuScreen
 	{
 		// Cleared first so that reopening the popup does not stack a second set of rows.
 		m_Robots_Collection_ScrollList.ClearList(true);
+		int robotsperrow = 7;
 		// Integer division happens before the float conversion: 16 robots give 2 full rows with
 		// remainder 2, so a third row is added below.
-		float totalrows = m_AllRobotsNames.Count / 7;
-		float remainder = m_AllRobotsNames.Count % 7;
+		float totalrows = m_AllRobotsNames.Count / robotsperrow;
+		float remainder = m_AllRobotsNames.Count % robotsperrow;
 		int j = 0;
-		int robotsperrow = 7;
 		GrayScale gScale = null;
 		
 		if(remainder != 0)
@@ -310,14 +310,14 @@ public class PlayerProfilePopupScreen : PopupBase, IMenuScreen
 			GameObject robotCollectionItem = (GameObject) Instantiate(m_MyRobotCollectionItem);
 			m_Robots_Collection_ScrollList.AddItem(robotCollectionItem);
 			//add robot items.
-			MyRobotCollectionItems itemScript = robotCollectionItem.GetComponent<MyRobotCollectionItems>() as MyRobotCollectionItems;
+			MyRobotCollectionItems itemScript = robotCollectionItem.GetComponent<MyRobotCollectionItems>();
 			
 			// Each row prefab is expected to hold at least seven image slots in m_LstOfRobotImage.
 			for(int k=0; k < robotsperrow; k++)
 			{				
 				if( j < m_AllRobotsNames.Count)
 				{
-					gScale = itemScript.m_LstOfRobotImage[k].GetComponent<GrayScale>() as GrayScale;
+					gScale = itemScript.m_LstOfRobotImage[k].GetComponent<GrayScale>();
 
 					// Locked robots are greyed, half transparent and not tappable; owned ones are
 					// shown in full colour.
@@ -371,7 +371,7 @@ public class PlayerProfilePopupScreen : PopupBase, IMenuScreen
             yield return www;
             if(string.IsNullOrEmpty(www.error))
 			{
-                m_playerImage_btn.GetComponent<Renderer>().material.mainTexture = www.texture as Texture;
+                m_playerImage_btn.GetComponent<Renderer>().material.mainTexture = www.texture;
                 
 			}
             else
