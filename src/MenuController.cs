@@ -1132,14 +1132,14 @@ public class MenuController : MenuBaseScreen
 
     public void ShowPopupScreen(string popupScreenName)
     {
-        // isPopup is true only when one popup replaces another. The same flag goes to both the
-        // hide call and the show call.
-        bool isPopup = false;
+        // isReplacingPopup is true only when one popup replaces another. The same flag goes to
+        // both the hide call and the show call.
+        bool isReplacingPopup = false;
         // disable current screen.
         if (m_currentPopupScreen != null)
         {
-            isPopup = true;
-            m_currentPopupScreen.HideScreen(isPopup);
+            isReplacingPopup = true;
+            m_currentPopupScreen.HideScreen(isReplacingPopup);
         }
 
         GenericPopup.HidePopup();
@@ -1268,7 +1268,7 @@ public class MenuController : MenuBaseScreen
 
         // A name with no case keeps the previous popup reference. If none was open, this call
         // throws a NullReferenceException.
-        m_currentPopupScreen.ShowScreen(isPopup);
+        m_currentPopupScreen.ShowScreen(isReplacingPopup);
         // This name becomes the back target for the shop and the player profile.
         m_popupVisible = popupScreenName;
         m_bAnyPopupVisible = true;
